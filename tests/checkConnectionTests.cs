@@ -19,9 +19,10 @@ namespace test.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
-            string address = "http://127.0.0.1:" + port + "/tablever.html";
+            string prefix = "http://127.0.0.1:" + port + "/";
+            string address = prefix + "tablever.html";
             HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add(prefix);
             listener.Start();
             Task.Run(() =>
             {
