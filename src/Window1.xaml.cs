@@ -44,7 +44,7 @@ namespace test
                 {
                     string stringLastVersion = client.DownloadString("https://tableupdates.example/tablever.html");
 
-                    if (!(Convert.ToDouble(stringLastVersion, System.Globalization.CultureInfo.InvariantCulture) == Convert.ToDouble(programCurentVersion, System.Globalization.CultureInfo.InvariantCulture)))
+                    if (new Version(stringLastVersion) > new Version(programCurentVersion))
                     {
                         updateLabel.Content = "Доступно обновление с " + programCurentVersion + " до " + stringLastVersion;
                         DialogResult result1 = System.Windows.Forms.MessageBox.Show("Доступно обновление с " + programCurentVersion + " до " + stringLastVersion + "Вы уверенны что хотите обновится? ", "Подтверждение", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
