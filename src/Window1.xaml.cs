@@ -40,7 +40,7 @@ namespace test
 
             using (System.Net.WebClient client = new System.Net.WebClient())
             {
-                if (IRCTable.checkСonnection.update() == true)
+                if (IRCTable.checkConnection.update() == true)
                 {
                     string stringLastVersion = client.DownloadString("https://tableupdates.example/tablever.html");
 

@@ -5,7 +5,7 @@ namespace IRCTable
     /// <summary>
     /// Проверка доступности сервера обновлений
     /// </summary>
-    public static class checkСonnection
+    public static class checkConnection
     {
         public static bool update(string address = "https://tableupdates.example/tablever.html")
         {

@@ -32,9 +32,9 @@ namespace test.Tests
                 context.Response.Close();
             });
 
-            Assert.True(IRCTable.checkСonnection.update(address));
+            Assert.True(IRCTable.checkConnection.update(address));
             listener.Stop();
-            Assert.False(IRCTable.checkСonnection.update(address));
+            Assert.False(IRCTable.checkConnection.update(address));
         }
     }
 }
